@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Microsoft.Win32;
-using Tweaks;
+using static Fallout4ConfigTool.Tweaks;
 
 using System.Reflection;
 using Fallout4ConfigTool.Properties;

@@ -14,7 +14,6 @@ using System.ComponentModel;
 using System.Windows.Media.Effects;
 using Fallout4ConfigTool.Ini;
 using System.IO.Packaging;
-using Xceed.Wpf.Toolkit.Zoombox;
 using System.Windows.Data;
 using Microsoft.Win32;
 using System.Security.AccessControl;

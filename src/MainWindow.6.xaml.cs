@@ -196,6 +196,10 @@ namespace Fallout4ConfigTool
         {
             private static ResourceDictionary[] CurrentlyLoaded = new ResourceDictionary[0];
             private static Dictionary<int, ResourceDictionary[]> Resources = new Dictionary<int, ResourceDictionary[]>();
+            public static int Default
+            {
+                get { return Properties.Settings.Default.ThemeIndex; }
+            }
             public static void SetTheme(int theme)
             {
 
