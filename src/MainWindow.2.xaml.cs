@@ -93,7 +93,7 @@ namespace Fallout4ConfigTool {
             if (!Directory.Exists(Fo4BackupDir)) {
                 log.Write("creating backup dir");
                 Directory.CreateDirectory(Fo4BackupDir);
-                var files = new[] { _fo4IniPath, _fo4GameDirPrefIniPath, _fo4CustomIniPath, _fo4PrefsPath };
+                var files = new[] { _fo4IniPath, _fo4PrefsPath, _fo4CustomIniPath, _fo4GameDirPrefIniPath };
                 foreach (var file in files.Where(System.IO.File.Exists)) {
                     try {
                         var fn = Path.GetFileName(file);

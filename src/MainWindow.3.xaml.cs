@@ -512,6 +512,7 @@ namespace Fallout4ConfigTool
             Fallout4ConfigTool.Properties.Settings.Default.IniLocation = Path.GetDirectoryName(FileBrowser.FileName);
             Fallout4ConfigTool.Properties.Settings.Default.Save();
             Fo4UserDir = Fallout4ConfigTool.Properties.Settings.Default.IniLocation;
+            SetTags();
             ReadAll(true);
         }
 
@@ -567,6 +568,7 @@ namespace Fallout4ConfigTool
             Fallout4ConfigTool.Properties.Settings.Default.GameInstalldir = Path.GetDirectoryName(FileBrowser.FileName);
             Fallout4ConfigTool.Properties.Settings.Default.Save();
             Fo4InstallDir = Fallout4ConfigTool.Properties.Settings.Default.GameInstalldir;
+            SetTags();
             ReadAll(true);
         }
 

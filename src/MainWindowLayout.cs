@@ -113,10 +113,10 @@ namespace Fallout4ConfigTool
 				Line(Caption("Grids to load"), Choices(uGrids, "5", "7", "9", "11")),
 				Line(Caption("Sky cell fade distance"), SkyCellFade),
 				Toggle(AmbientOcclusion, "Ambient occlusion"),
-				Line(Caption("Object fade"), Range(ObjectFadeSlider, 1, 30), ObjectFadeBox),
-				Line(Caption("Item fade"), Range(ItemFadeSlider, 1, 15), ItemFadeBox),
-				Line(Caption("Actor fade"), Range(ActorFadeSlider, 1, 20), ActorFadeBox),
-				Line(Caption("Grass fade distance"), Range(GrassFadeSlider, 0, 7000), GrassFadeBox),
+				Line(Caption("Object fade"), Range(ObjectFadeSlider, 1, 30, ObjectFadeBox), ObjectFadeBox),
+				Line(Caption("Item fade"), Range(ItemFadeSlider, 1, 15, ItemFadeBox), ItemFadeBox),
+				Line(Caption("Actor fade"), Range(ActorFadeSlider, 1, 20, ActorFadeBox), ActorFadeBox),
+				Line(Caption("Grass fade distance"), Range(GrassFadeSlider, 0, 7000, GrassFadeBox), GrassFadeBox),
 				Line(Caption("Minimum grass size"), GrassDensity),
 				Toggle(Wetness, "Wetness"),
 				Toggle(RainOcclusion, "Rain occlusion"),
@@ -228,12 +228,12 @@ namespace Fallout4ConfigTool
 				Line(Caption("Book open time"), fBookOpenTime));
 
 			Tab(AudioTab, "Audio",
-				Line(Caption("Master volume"), Range(MasterSlider, 0, 1), MasterVolumeInput),
-				Line(Caption("Music volume"), Range(MusicSlider, 0, 1), MusicVolumeInput),
-				Line(Caption("Effects volume"), Range(EffectsSlider, 0, 1), EffectsVolumeInput),
-				Line(Caption("Voice volume"), Range(VoiceSlider, 0, 1), VoiceVolumeInput),
-				Line(Caption("Radio volume"), Range(RadioSlider, 0, 1), RadioVolumeInput),
-				Line(Caption("Footstep volume"), Range(FootstepSlider, 0, 1), FootstepVolumeInput));
+				Line(Caption("Master volume"), Range(MasterSlider, 0, 1, MasterVolumeInput), MasterVolumeInput),
+				Line(Caption("Music volume"), Range(MusicSlider, 0, 1, MusicVolumeInput), MusicVolumeInput),
+				Line(Caption("Effects volume"), Range(EffectsSlider, 0, 1, EffectsVolumeInput), EffectsVolumeInput),
+				Line(Caption("Voice volume"), Range(VoiceSlider, 0, 1, VoiceVolumeInput), VoiceVolumeInput),
+				Line(Caption("Radio volume"), Range(RadioSlider, 0, 1, RadioVolumeInput), RadioVolumeInput),
+				Line(Caption("Footstep volume"), Range(FootstepSlider, 0, 1, FootstepVolumeInput), FootstepVolumeInput));
 
 			Tab(SettingsTab, "Settings",
 				Push(INIBrowse, "Change INI folder"),
@@ -316,6 +316,8 @@ namespace Fallout4ConfigTool
 			Grid.SetRowSpan(Overlay, 3);
 			root.Children.Add(Overlay);
 			Content = root;
+
+			DeleteFromINI.IsChecked = Properties.Settings.Default.DeleteIfDefault;
 
 			ConnectLayout();
 		}
@@ -418,10 +420,14 @@ namespace Fallout4ConfigTool
 			return box;
 		}
 
-		private static Slider Range(Slider slider, double minimum, double maximum)
+		/// <summary>
+		/// The paired box shows the slider's starting value, as ValueChanged only fills it once the value moves.
+		/// </summary>
+		private static Slider Range(Slider slider, double minimum, double maximum, TextBox box)
 		{
 			slider.Minimum = minimum;
 			slider.Maximum = maximum;
+			box.Text = System.Math.Round(slider.Value, 4).ToString();
 			return slider;
 		}
 
