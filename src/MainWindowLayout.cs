@@ -423,11 +423,11 @@ namespace Fallout4ConfigTool
 		/// <summary>
 		/// The paired box shows the slider's starting value, as ValueChanged only fills it once the value moves.
 		/// </summary>
-		private static Slider Range(Slider slider, double minimum, double maximum, TextBox box)
+		private Slider Range(Slider slider, double minimum, double maximum, TextBox box)
 		{
 			slider.Minimum = minimum;
 			slider.Maximum = maximum;
-			box.Text = System.Math.Round(slider.Value, 4).ToString();
+			SetTextFromSlider(slider.Value, box);
 			return slider;
 		}
 
