@@ -116,9 +116,8 @@ namespace Fallout4ConfigTool {
             if (!Directory.Exists(Fo4InstallDir)) {
                 System.Windows.MessageBox.Show("Your fallout 4 install directory is missing! Are you sure you installed it?? Path checked: " + (string.IsNullOrEmpty(Fo4InstallDir) ? "Path is Empty!" : Fo4InstallDir),
                     "Installation Dir not found!");
-                // Close only asks the window to close; this method keeps running, so the steps
-                // below still run with the missing folder.
                 base.Close();
+                return;
             }
             log.Write("setting field tags");
             SetTags();
@@ -161,7 +160,9 @@ namespace Fallout4ConfigTool {
                                 _startedAsLauncher = updateLanuch == MessageBoxResult.No;
                                 ToggleLauncher();
                             }
-                        } catch {}
+                        } catch (Exception ex) {
+                            System.Windows.MessageBox.Show(this, ex.Message, "Error!");
+                        }
 
                     }
                 }

@@ -665,8 +665,8 @@ namespace Fallout4ConfigTool
             try
             {
                 // This runs on the worker thread and blocks it until the started process exits.
-                Process proc = Process.Start(e.Argument.ToString());
-                proc.WaitForExit();
+                using (Process proc = Process.Start(e.Argument.ToString()))
+                    proc.WaitForExit();
             }
             catch (Exception ex)
             {

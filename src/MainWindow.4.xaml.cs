@@ -251,9 +251,7 @@ namespace Fallout4ConfigTool
         private bool Write(string newValue, bool delete)
         {
             var selectedRow = INIDataGrid.SelectedItem as ItemInfo;
-            // The row is found by Name alone, so two settings with the same name in different
-            // sections resolve to the first one.
-            var index = _itemList.FindIndex(x => x.Name == selectedRow.Name);
+            var index = _itemList.FindIndex(x => x.Name == selectedRow.Name && x.Section == selectedRow.Section);
             if (index == -1)
             {
                 return false;

@@ -120,14 +120,14 @@ namespace Fallout4ConfigTool.Ini
 
         public int GetInt(string section, string key, int Default)
         {
-            int.TryParse(GetString(section, key, Default.ToString()), out Default);
-            return Default;
+            int value;
+            return int.TryParse(GetString(section, key, Default.ToString()), out value) ? value : Default;
         }
 
         public float GetFloat(string section, string key, float Default)
         {
-            float.TryParse(GetString(section, key, Default.ToString()).Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out Default);
-            return Default;
+            float value;
+            return float.TryParse(GetString(section, key, Default.ToString()).Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : Default;
         }
 
         public string GetString(string section, string key, string Default)
@@ -258,9 +258,14 @@ namespace Fallout4ConfigTool
                 int coreCount = 0;
                 try
                 {
-                    foreach (var item in new System.Management.ManagementObjectSearcher("Select NumberOfCores from Win32_Processor").Get())
+                    using (var searcher = new System.Management.ManagementObjectSearcher("Select NumberOfCores from Win32_Processor"))
+                    using (var results = searcher.Get())
                     {
-                        coreCount += int.Parse(item["NumberOfCores"].ToString());
+                        foreach (var item in results)
+                        {
+                            using (item)
+                                coreCount += int.Parse(item["NumberOfCores"].ToString());
+                        }
                     }
                 }
                 catch { coreCount = 0; }
@@ -275,7 +280,7 @@ namespace Fallout4ConfigTool
             {
                 try
                 {
-                    using (RegistryKey Key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Image File Execution Options\" + process, false))
+                    using (RegistryKey Key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Image File Execution Options\" + process + @"\PerfOptions", false))
                     {
                         return (Key != null);
                     }

@@ -46,9 +46,9 @@ namespace Fallout4ConfigTool
             {
                 // WaitForExit blocks this worker thread until the editor closes; the UI thread
                 // stays free. If the associated program hands the file to an already running
-                // instance and exits, this returns early and read-only is set while the file may
-                // still be open.
-                cfg.P.WaitForExit();
+                // instance, no process or one that exits at once is returned, so read-only is set
+                // while the file may still be open.
+                cfg.P?.WaitForExit();
                 SetReadOnly(cfg.Name);
             }
         }

@@ -36,8 +36,8 @@ namespace Fallout4ConfigTool
             // ComboBox marks controls whose value comes from a list selection and not from free
             // text.
             VsyncMode.Tag = new ConfigData { Section = "Display", Key = "iPresentInterval", Default = "1", Files = allFiles, ComboBox = true };
-            ResY.Tag = new ConfigData { Section = "Display", Key = "iSize H", Default = "1081", Files = prefFiles };
-            ResX.Tag = new ConfigData { Section = "Display", Key = "iSize W", Default = "1921", Files = prefFiles };
+            ResY.Tag = new ConfigData { Section = "Display", Key = "iSize H", Default = "1080", Files = prefFiles };
+            ResX.Tag = new ConfigData { Section = "Display", Key = "iSize W", Default = "1920", Files = prefFiles };
             // DeleteState = true is set together with DeleteIfZero. Compare the FixSensitivity and
             // bPipboyDisableFX entries, which use DeleteState = false.
             IntroVideo_disable.Tag = new ConfigData { Section = "General", Key = "SIntroSequence", Default = "1", Files = allFiles, Checkbox = true, DeleteIfZero = true, DeleteState = true };

@@ -290,12 +290,11 @@ namespace Fallout4ConfigTool
                 Profiles.Items.Clear();
                 if (Directory.Exists(SaveProfilePath))
                 {
-                    foreach (var dir in Directory.GetDirectories(SaveProfilePath))
+                    foreach (var dir in Directory.GetDirectories(SaveProfilePath).OrderBy(d => d))
                     {
                         Profiles.Items.Add(new DirectoryInfo(dir).Name);
                     }
                 }
-                Profiles.Items.SortDescriptions.Add(new SortDescription("", ListSortDirection.Ascending));
                 Profiles.Items.Add("New...");
                 // A count of 1 means only "New..." is listed, so nothing is auto-selected.
                 if (Profiles.Items.Count <= 1)
@@ -343,14 +342,16 @@ namespace Fallout4ConfigTool
                     }
                 }
                 // The first time a profile loads without a Configs folder, the current live inis
-                // are moved into it. All three must exist, or the move throws and the load stops
-                // in the catch below.
+                // that exist are moved into it.
                 if (!Directory.Exists(profileConfigsPath))
                 {
                     Directory.CreateDirectory(profileConfigsPath);
-                    File.Move(_fallout4Ini, profileFallout4Ini);
-                    File.Move(_fallout4Prefsini, profileFallout4Prefs);
-                    File.Move(_fallout4Customini, profileFallout4Custom);
+                    if (File.Exists(_fallout4Ini))
+                        File.Move(_fallout4Ini, profileFallout4Ini);
+                    if (File.Exists(_fallout4Prefsini))
+                        File.Move(_fallout4Prefsini, profileFallout4Prefs);
+                    if (File.Exists(_fallout4Customini))
+                        File.Move(_fallout4Customini, profileFallout4Custom);
                 }
                 // The index is stored before linking. LoadProfiles restores it on the next start.
                 Properties.Settings.Default.SelectedProfileIndex = Profiles.SelectedIndex;
@@ -384,6 +385,8 @@ namespace Fallout4ConfigTool
                 CreateHardLink(_fallout4Ini, profileFallout4Ini, IntPtr.Zero);
                 CreateHardLink(_fallout4Prefsini, profileFallout4Prefs, IntPtr.Zero);
                 CreateHardLink(_fallout4Customini, profileFallout4Custom, IntPtr.Zero);
+                if (!new[] { _fallout4Ini, _fallout4Prefsini, _fallout4Customini }.All(File.Exists))
+                    MessageBox.Show("Some of this profile's ini files are missing or could not be linked.", "Profile ini files missing");
                 // This marker tells CreateNewProfile that the live inis are links into a profile,
                 // not standalone files.
                 if (!File.Exists(ConfigHardLinkMarker))

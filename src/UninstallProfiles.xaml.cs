@@ -25,8 +25,7 @@ namespace Fallout4ConfigTool {
         ProfileList.Items.Clear();
       }
 
-      // Throws if the Profiles folder is missing, and nothing here catches it.
-      foreach (var dir in Directory.GetDirectories(_profileDir)) {
+      foreach (var dir in Directory.Exists(_profileDir) ? Directory.GetDirectories(_profileDir) : new string[0]) {
         ProfileList.Items.Add(new DirectoryInfo(dir).Name);
       }
       // With no profiles, Restore stays disabled and nothing is selected.
