@@ -12,7 +12,7 @@ namespace Fallout4ConfigTool
 		private bool _contentLoaded;
 
 		/// <summary>
-		/// Places the controls declared in MainWindow.5.xaml.cs in the window, then wires them once through
+		/// Places the controls declared in MainWindowControls.cs in the window, then wires them once through
 		/// ConnectLayout.
 		/// </summary>
 		public void InitializeComponent()
