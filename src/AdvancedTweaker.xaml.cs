@@ -85,18 +85,18 @@ namespace Fallout4ConfigTool
                 // Each Setting is built in its own try. An entry missing Name, Section,
                 // Description, DefaultValue or Files throws, is reported and skipped, and the rest
                 // still load.
-                foreach (var graphics in xDocument.Element("Fallout4").Descendants("Setting"))
+                foreach (var setting in xDocument.Element("Fallout4").Descendants("Setting"))
                 {
                     try
                     {
                         var item = new ItemInfo
                         {
-                            Name = graphics.Element("Name").Value,
-                            Section = graphics.Element("Section").Value,
-                            Description = graphics.Element("Description").Value,
-                            DefaultValue = graphics.Element("DefaultValue").Value
+                            Name = setting.Element("Name").Value,
+                            Section = setting.Element("Section").Value,
+                            Description = setting.Element("Description").Value,
+                            DefaultValue = setting.Element("DefaultValue").Value
                         };
-                        foreach (var file in graphics.Element("Files").Descendants("File"))
+                        foreach (var file in setting.Element("Files").Descendants("File"))
                         {
                             item.Files.Add(file.Value);
                         }

@@ -62,9 +62,9 @@ namespace Fallout4ConfigTool
                 // The list was just created, so this Clear has no effect on the first pass.
                 _itemList.Clear();
 
-                var iEnum = main.Element("Fallout4").Descendants("Setting");
+                var settings = main.Element("Fallout4").Descendants("Setting");
 
-                foreach (var setting in iEnum)
+                foreach (var setting in settings)
                 {
                     try
                     {
@@ -212,10 +212,10 @@ namespace Fallout4ConfigTool
 
         private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var old = sender as TabControl;
-            if (old == null) return;
+            var tabControl = sender as TabControl;
+            if (tabControl == null) return;
 
-            if (old.SelectedIndex == _currentTabIndex)
+            if (tabControl.SelectedIndex == _currentTabIndex)
                 return;
 
             // The files are re-read only when leaving or entering the main tab after an edit. That
@@ -226,21 +226,21 @@ namespace Fallout4ConfigTool
                 Filter_Description.IsChecked = false;
             }
 
-            _currentTabIndex = old.SelectedIndex;
+            _currentTabIndex = tabControl.SelectedIndex;
             _changesWereMadeOnMain = false;
             _onMainTab = Main.IsSelected;
         }
 
         private void INIDataGrid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
-            var row = e.EditingElement as TextBox;
+            var editBox = e.EditingElement as TextBox;
             if (e.EditAction == DataGridEditAction.Cancel)
             {
                 return;
             }
             _changesWereMadeOnMain = true;
 
-            if (Write(row.Text, false))
+            if (Write(editBox.Text, false))
             {
                 this.ReadAll(false);
             }

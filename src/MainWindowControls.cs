@@ -339,24 +339,24 @@ namespace Fallout4ConfigTool
 			// PreviewTextInput runs before the text reaches the TextBox, so a handler that sets
 			// Handled rejects the typed characters. It sees only typed text; pasted text and text
 			// set from code do not pass through it.
-			GPHeading.PreviewTextInput += TextInput_PreviewKeyDown;
+			GPHeading.PreviewTextInput += TextInput_PreviewTextInput;
 			// These four toggles subscribe only to Checked, so clearing any of them never calls
 			// Gamepad_Checked.
 			Gamepad.Checked += Gamepad_Checked;
 			GamepadAcceleration.Checked += Gamepad_Checked;
 			GamepadRumble.Checked += Gamepad_Checked;
 			InvertY.Checked += Gamepad_Checked;
-			// FOV_Input_PreviewKeyDown is used as the filter for integer-like fields such as
-			// resolution, thread count and shadow sizes, while TextInput_PreviewKeyDown filters
+			// FOV_Input_PreviewTextInput is used as the filter for integer-like fields such as
+			// resolution, thread count and shadow sizes, while TextInput_PreviewTextInput filters
 			// the decimal fields. Which filter a box gets decides the characters it accepts.
-			ResX.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			ResY.PreviewTextInput += FOV_Input_PreviewKeyDown;
+			ResX.PreviewTextInput += FOV_Input_PreviewTextInput;
+			ResY.PreviewTextInput += FOV_Input_PreviewTextInput;
 			EnableSection.Checked += EnableSection_Checked;
 			EnableSection.Unchecked += EnableSection_Checked;
-			Yaxis_Value.PreviewTextInput += TextInput_PreviewKeyDown;
-			Xaxis_value.PreviewTextInput += TextInput_PreviewKeyDown;
-			ADS_Value.PreviewTextInput += TextInput_PreviewKeyDown;
-			MouseHeading.PreviewTextInput += TextInput_PreviewKeyDown;
+			Yaxis_Value.PreviewTextInput += TextInput_PreviewTextInput;
+			Xaxis_value.PreviewTextInput += TextInput_PreviewTextInput;
+			ADS_Value.PreviewTextInput += TextInput_PreviewTextInput;
+			MouseHeading.PreviewTextInput += TextInput_PreviewTextInput;
 			ConsoleCommands.Checked += ConsoleCommands_Checked;
 			ConsoleCommands.Unchecked += ConsoleCommands_Checked;
 			AddCommands.Click += AddCommands_Click;
@@ -366,115 +366,115 @@ namespace Fallout4ConfigTool
 			// HighPriority and, further down, WaterReflection share this handler, and both
 			// subscribe to Checked only, so unchecking either of them runs nothing.
 			HighPriority.Checked += HighPriority_Checked;
-			NumHWThreads.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			Particles.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			ShadowResolution.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			ShadowDrawDistance.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			ShadowLOD.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			fSunShadowUpdateTime.PreviewTextInput += TextInput_PreviewKeyDown;
-			fSunUpdateThreshold.PreviewTextInput += TextInput_PreviewKeyDown;
-			DirShadows.PreviewTextInput += FOV_Input_PreviewKeyDown;
+			NumHWThreads.PreviewTextInput += FOV_Input_PreviewTextInput;
+			Particles.PreviewTextInput += FOV_Input_PreviewTextInput;
+			ShadowResolution.PreviewTextInput += FOV_Input_PreviewTextInput;
+			ShadowDrawDistance.PreviewTextInput += FOV_Input_PreviewTextInput;
+			ShadowLOD.PreviewTextInput += FOV_Input_PreviewTextInput;
+			fSunShadowUpdateTime.PreviewTextInput += TextInput_PreviewTextInput;
+			fSunUpdateThreshold.PreviewTextInput += TextInput_PreviewTextInput;
+			DirShadows.PreviewTextInput += FOV_Input_PreviewTextInput;
 			EnableShadows.Checked += EnableShadows_Checked;
 			EnableShadows.Unchecked += EnableShadows_Checked;
 			// The VolumetricLighting toggle is wired to GodRays_Checked; the GodRays toggle gets
 			// no handler here.
 			VolumetricLighting.Checked += GodRays_Checked;
 			VolumetricLighting.Unchecked += GodRays_Checked;
-			SkyCellFade.PreviewTextInput += TextInput_PreviewKeyDown;
+			SkyCellFade.PreviewTextInput += TextInput_PreviewTextInput;
 			// Each fade slider is paired with a text box. The slider pushes its value through
 			// ValueChanged, and the box is read back on LostFocus rather than on every keystroke,
 			// so partial input such as an empty box is not applied while the user is still typing.
 			ObjectFadeSlider.ValueChanged += ObjectFadeSlider_ValueChanged;
-			ObjectFadeBox.PreviewTextInput += TextInput_PreviewKeyDown;
+			ObjectFadeBox.PreviewTextInput += TextInput_PreviewTextInput;
 			ObjectFadeBox.LostFocus += ObjectFadeBox_LostFocus;
 			ItemFadeSlider.ValueChanged += ItemFadeSlider_ValueChanged;
-			ItemFadeBox.PreviewTextInput += TextInput_PreviewKeyDown;
+			ItemFadeBox.PreviewTextInput += TextInput_PreviewTextInput;
 			ItemFadeBox.LostFocus += ItemFadeBox_LostFocus;
 			ActorFadeSlider.ValueChanged += ActorFadeSlider_ValueChanged;
-			ActorFadeBox.PreviewTextInput += TextInput_PreviewKeyDown;
+			ActorFadeBox.PreviewTextInput += TextInput_PreviewTextInput;
 			ActorFadeBox.LostFocus += ActorFadeBox_LostFocus;
 			GrassFadeSlider.ValueChanged += GrassFadeSlider_ValueChanged;
-			GrassFadeBox.PreviewTextInput += TextInput_PreviewKeyDown;
+			GrassFadeBox.PreviewTextInput += TextInput_PreviewTextInput;
 			GrassFadeBox.LostFocus += GrassFadeBox_LostFocus;
-			GrassDensity.PreviewTextInput += FOV_Input_PreviewKeyDown;
+			GrassDensity.PreviewTextInput += FOV_Input_PreviewTextInput;
 			WaterReflection.Checked += HighPriority_Checked;
-			uExteriorCellBuffer.PreviewTextInput += FOV_Input_PreviewKeyDown;
+			uExteriorCellBuffer.PreviewTextInput += FOV_Input_PreviewTextInput;
 
-			FOV_World.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			FOV_FP.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			ADSFOV.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			fVanityModeMaxDist.PreviewTextInput += TextInput_PreviewKeyDown;
+			FOV_World.PreviewTextInput += FOV_Input_PreviewTextInput;
+			FOV_FP.PreviewTextInput += FOV_Input_PreviewTextInput;
+			ADSFOV.PreviewTextInput += FOV_Input_PreviewTextInput;
+			fVanityModeMaxDist.PreviewTextInput += TextInput_PreviewTextInput;
 			// Camera offsets and the vanity minimum distance use the Negative variant of the
 			// filter, which is meant to allow a minus sign; the other camera distances use the
 			// plain decimal filter.
-			fVanityModeMinDist.PreviewTextInput += TextInputNegative_PreviewKeyDown;
-			fPitchZoomOutMaxDist.PreviewTextInput += TextInput_PreviewKeyDown;
-			fMouseWheelZoomSpeed.PreviewTextInput += TextInput_PreviewKeyDown;
-			fMouseWheelZoomIncrement.PreviewTextInput += TextInput_PreviewKeyDown;
-			fOverShoulderMeleeCombatPosX.PreviewTextInput += TextInputNegative_PreviewKeyDown;
-			fOverShoulderMeleeCombatAddY.PreviewTextInput += TextInputNegative_PreviewKeyDown;
-			fOverShoulderMeleeCombatPosZ.PreviewTextInput += TextInputNegative_PreviewKeyDown;
-			fOverShoulderCombatPosX.PreviewTextInput += TextInputNegative_PreviewKeyDown;
-			fOverShoulderCombatAddY.PreviewTextInput += TextInputNegative_PreviewKeyDown;
-			fOverShoulderCombatPosZ.PreviewTextInput += TextInputNegative_PreviewKeyDown;
-			fOverShoulderPosX.PreviewTextInput += TextInputNegative_PreviewKeyDown;
-			fOverShoulderPosZ.PreviewTextInput += TextInputNegative_PreviewKeyDown;
+			fVanityModeMinDist.PreviewTextInput += TextInputNegative_PreviewTextInput;
+			fPitchZoomOutMaxDist.PreviewTextInput += TextInput_PreviewTextInput;
+			fMouseWheelZoomSpeed.PreviewTextInput += TextInput_PreviewTextInput;
+			fMouseWheelZoomIncrement.PreviewTextInput += TextInput_PreviewTextInput;
+			fOverShoulderMeleeCombatPosX.PreviewTextInput += TextInputNegative_PreviewTextInput;
+			fOverShoulderMeleeCombatAddY.PreviewTextInput += TextInputNegative_PreviewTextInput;
+			fOverShoulderMeleeCombatPosZ.PreviewTextInput += TextInputNegative_PreviewTextInput;
+			fOverShoulderCombatPosX.PreviewTextInput += TextInputNegative_PreviewTextInput;
+			fOverShoulderCombatAddY.PreviewTextInput += TextInputNegative_PreviewTextInput;
+			fOverShoulderCombatPosZ.PreviewTextInput += TextInputNegative_PreviewTextInput;
+			fOverShoulderPosX.PreviewTextInput += TextInputNegative_PreviewTextInput;
+			fOverShoulderPosZ.PreviewTextInput += TextInputNegative_PreviewTextInput;
 			ResetCamera.Click += ResetCamera_Click;
-			TexDegrade0.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			TexDegrade1.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			TexUpgrade0.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			TexUpgrade1.PreviewTextInput += FOV_Input_PreviewKeyDown;
+			TexDegrade0.PreviewTextInput += FOV_Input_PreviewTextInput;
+			TexDegrade1.PreviewTextInput += FOV_Input_PreviewTextInput;
+			TexUpgrade0.PreviewTextInput += FOV_Input_PreviewTextInput;
+			TexUpgrade1.PreviewTextInput += FOV_Input_PreviewTextInput;
 			ResetTexLoading.Click += ResetTexLoading_Click;
 			TexLoadingRecommended.Click += TexLoadingRecommended_Click;
-			fDecalLifetime.PreviewTextInput += TextInput_PreviewKeyDown;
-			fDecalLOD0.PreviewTextInput += TextInput_PreviewKeyDown;
-			uMaxDecals.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			uMaxSkinDecals.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			uMaxSkinDecalPerActor.PreviewTextInput += FOV_Input_PreviewKeyDown;
-			iMaxDecalsPerFrame.PreviewTextInput += FOV_Input_PreviewKeyDown;
+			fDecalLifetime.PreviewTextInput += TextInput_PreviewTextInput;
+			fDecalLOD0.PreviewTextInput += TextInput_PreviewTextInput;
+			uMaxDecals.PreviewTextInput += FOV_Input_PreviewTextInput;
+			uMaxSkinDecals.PreviewTextInput += FOV_Input_PreviewTextInput;
+			uMaxSkinDecalPerActor.PreviewTextInput += FOV_Input_PreviewTextInput;
+			iMaxDecalsPerFrame.PreviewTextInput += FOV_Input_PreviewTextInput;
 			bDecals.Checked += bDecals_Checked;
 			bDecals.Unchecked += bDecals_Checked;
 			bSkinnedDecals.Checked += bSkinnedDecals_Checked;
 			bSkinnedDecals.Unchecked += bSkinnedDecals_Checked;
 
-			PipResX.PreviewTextInput += TextInput_PreviewKeyDown;
-			PipResY.PreviewTextInput += TextInput_PreviewKeyDown;
-			Pip_R.PreviewTextInput += TextInput_PreviewKeyDown;
+			PipResX.PreviewTextInput += TextInput_PreviewTextInput;
+			PipResY.PreviewTextInput += TextInput_PreviewTextInput;
+			Pip_R.PreviewTextInput += TextInput_PreviewTextInput;
 			// The three Pipboy channel boxes share one TextChanged handler, so a change in any
 			// channel rebuilds the whole colour. TextChanged fires for edits made from code too,
 			// including updates that come from PipPicker, so the picker handler and this one can
 			// trigger each other; guard against looping when changing either side.
 			Pip_R.TextChanged += Pip_R_TextChanged;
-			Pip_G.PreviewTextInput += TextInput_PreviewKeyDown;
+			Pip_G.PreviewTextInput += TextInput_PreviewTextInput;
 			Pip_G.TextChanged += Pip_R_TextChanged;
-			Pip_B.PreviewTextInput += TextInput_PreviewKeyDown;
+			Pip_B.PreviewTextInput += TextInput_PreviewTextInput;
 			Pip_B.TextChanged += Pip_R_TextChanged;
 			PipPicker.SelectedColorChanged += PipPicker_SelectedColorChanged;
 			// The HUD boxes are wired in the order G, B, then R, and all three share
 			// Hud_R_TextChanged. The order of wiring has no effect on which handler runs.
-			Hud_G.PreviewTextInput += TextInput_PreviewKeyDown;
+			Hud_G.PreviewTextInput += TextInput_PreviewTextInput;
 			Hud_G.TextChanged += Hud_R_TextChanged;
-			Hud_B.PreviewTextInput += TextInput_PreviewKeyDown;
+			Hud_B.PreviewTextInput += TextInput_PreviewTextInput;
 			Hud_B.TextChanged += Hud_R_TextChanged;
 			HudPicker.SelectedColorChanged += HudPicker_SelectedColorChanged;
-			Hud_R.PreviewTextInput += TextInput_PreviewKeyDown;
+			Hud_R.PreviewTextInput += TextInput_PreviewTextInput;
 			Hud_R.TextChanged += Hud_R_TextChanged;
-			SafeZ_Y.PreviewTextInput += TextInput_PreviewKeyDown;
-			SafeZ_X.PreviewTextInput += TextInput_PreviewKeyDown;
-			HUD_Opacity.PreviewTextInput += TextInput_PreviewKeyDown;
-			fPipboyScreenEmitIntensity.PreviewTextInput += TextInput_PreviewKeyDown;
-			fPipboyScreenDiffuseIntensity.PreviewTextInput += TextInput_PreviewKeyDown;
-			VColorR.PreviewTextInput += TextInput_PreviewKeyDown;
+			SafeZ_Y.PreviewTextInput += TextInput_PreviewTextInput;
+			SafeZ_X.PreviewTextInput += TextInput_PreviewTextInput;
+			HUD_Opacity.PreviewTextInput += TextInput_PreviewTextInput;
+			fPipboyScreenEmitIntensity.PreviewTextInput += TextInput_PreviewTextInput;
+			fPipboyScreenDiffuseIntensity.PreviewTextInput += TextInput_PreviewTextInput;
+			VColorR.PreviewTextInput += TextInput_PreviewTextInput;
 			VColorR.TextChanged += VColorR_TextChanged;
-			VColorG.PreviewTextInput += TextInput_PreviewKeyDown;
+			VColorG.PreviewTextInput += TextInput_PreviewTextInput;
 			VColorG.TextChanged += VColorR_TextChanged;
-			VColorB.PreviewTextInput += TextInput_PreviewKeyDown;
+			VColorB.PreviewTextInput += TextInput_PreviewTextInput;
 			VColorB.TextChanged += VColorR_TextChanged;
-			VHighlightR.PreviewTextInput += TextInput_PreviewKeyDown;
+			VHighlightR.PreviewTextInput += TextInput_PreviewTextInput;
 			VHighlightR.TextChanged += VHighlightR_TextChanged;
-			VHighlightG.PreviewTextInput += TextInput_PreviewKeyDown;
+			VHighlightG.PreviewTextInput += TextInput_PreviewTextInput;
 			VHighlightG.TextChanged += VHighlightR_TextChanged;
-			VHighlightB.PreviewTextInput += TextInput_PreviewKeyDown;
+			VHighlightB.PreviewTextInput += TextInput_PreviewTextInput;
 			VHighlightB.TextChanged += VHighlightR_TextChanged;
 			// The power armour colour boxes VPAR, VPAG and VPAB use VPA_PreviewTextInput instead
 			// of the shared decimal filter, so their input rules can differ from the other colour
@@ -487,11 +487,11 @@ namespace Fallout4ConfigTool
 			VPAB.TextChanged += VPAR_TextChanged;
 			// The VHPA boxes go back to the shared decimal filter even though they sit next to the
 			// VPA group.
-			VHPAR.PreviewTextInput += TextInput_PreviewKeyDown;
+			VHPAR.PreviewTextInput += TextInput_PreviewTextInput;
 			VHPAR.TextChanged += VHPAR_TextChanged;
-			VHPAG.PreviewTextInput += TextInput_PreviewKeyDown;
+			VHPAG.PreviewTextInput += TextInput_PreviewTextInput;
 			VHPAG.TextChanged += VHPAR_TextChanged;
-			VHPAB.PreviewTextInput += TextInput_PreviewKeyDown;
+			VHPAB.PreviewTextInput += TextInput_PreviewTextInput;
 			VHPAB.TextChanged += VHPAR_TextChanged;
 			// Each ColorPicker has its own handler, and that handler writes into the matching
 			// channel boxes; the TextChanged handlers above then run for each box that changes.
@@ -499,34 +499,34 @@ namespace Fallout4ConfigTool
 			VatsHighlightPicker.SelectedColorChanged += VatsHighlightPicker_SelectedColorChanged;
 			PowerArmorPicker.SelectedColorChanged += PowerArmorPicker_SelectedColorChanged;
 			PAHighlightPicker.SelectedColorChanged += PAHighlightPicker_SelectedColorChanged;
-			fPipboyScreenEmitIntensityPA.PreviewTextInput += TextInput_PreviewKeyDown;
-			fPipboyScreenDiffuseIntensityPA.PreviewTextInput += TextInput_PreviewKeyDown;
+			fPipboyScreenEmitIntensityPA.PreviewTextInput += TextInput_PreviewTextInput;
+			fPipboyScreenDiffuseIntensityPA.PreviewTextInput += TextInput_PreviewTextInput;
 			PreviewColors.Click += PreviewColors_Click;
 
 			// AllKillable subscribes to Checked only, so unchecking it leaves whatever the Checked
 			// handler changed.
 			AllKillable.Checked += AllKillable_Checked;
-			SaveInterval.PreviewTextInput += TextInput_PreviewKeyDown;
-			uConfirmContainerTakeAllMinimumItems.PreviewTextInput += TextInput_PreviewKeyDown;
-			fBookOpenTime.PreviewTextInput += TextInput_PreviewKeyDown;
+			SaveInterval.PreviewTextInput += TextInput_PreviewTextInput;
+			uConfirmContainerTakeAllMinimumItems.PreviewTextInput += TextInput_PreviewTextInput;
+			fBookOpenTime.PreviewTextInput += TextInput_PreviewTextInput;
 
 			MasterSlider.ValueChanged += MasterSlider_ValueChanged;
-			MasterVolumeInput.PreviewTextInput += TextInput_PreviewKeyDown;
+			MasterVolumeInput.PreviewTextInput += TextInput_PreviewTextInput;
 			MasterVolumeInput.LostFocus += MasterVolumeInput_LostFocus;
 			MusicSlider.ValueChanged += MusicSlider_ValueChanged;
-			MusicVolumeInput.PreviewTextInput += TextInput_PreviewKeyDown;
+			MusicVolumeInput.PreviewTextInput += TextInput_PreviewTextInput;
 			MusicVolumeInput.LostFocus += MusicVolumeInput_LostFocus;
 			EffectsSlider.ValueChanged += EffectsSlider_ValueChanged;
-			EffectsVolumeInput.PreviewTextInput += TextInput_PreviewKeyDown;
+			EffectsVolumeInput.PreviewTextInput += TextInput_PreviewTextInput;
 			EffectsVolumeInput.LostFocus += EffectsVolumeInput_LostFocus;
 			VoiceSlider.ValueChanged += VoiceSlider_ValueChanged;
-			VoiceVolumeInput.PreviewTextInput += TextInput_PreviewKeyDown;
+			VoiceVolumeInput.PreviewTextInput += TextInput_PreviewTextInput;
 			VoiceVolumeInput.LostFocus += VoiceVolumeInput_LostFocus;
 			RadioSlider.ValueChanged += RadioSlider_ValueChanged;
-			RadioVolumeInput.PreviewTextInput += TextInput_PreviewKeyDown;
+			RadioVolumeInput.PreviewTextInput += TextInput_PreviewTextInput;
 			RadioVolumeInput.LostFocus += RadioVolumeInput_LostFocus;
 			FootstepSlider.ValueChanged += FootstepSlider_ValueChanged;
-			FootstepVolumeInput.PreviewTextInput += TextInput_PreviewKeyDown;
+			FootstepVolumeInput.PreviewTextInput += TextInput_PreviewTextInput;
 			FootstepVolumeInput.LostFocus += FootstepVolumeInput_LostFocus;
 
 			INIBrowse.Click += INIBrowse_Click;
@@ -548,7 +548,7 @@ namespace Fallout4ConfigTool
 			// TooltipDuration uses the integer filter, and TextChanged applies each edit
 			// immediately, so the handler can receive an empty string while the box is being
 			// cleared.
-			TooltipDuration.PreviewTextInput += FOV_Input_PreviewKeyDown;
+			TooltipDuration.PreviewTextInput += FOV_Input_PreviewTextInput;
 			TooltipDuration.TextChanged += TooltipDuration_TextChanged;
 			DeleteFromINI.Checked += DeleteFromINI_Checked;
 			DeleteFromINI.Unchecked += DeleteFromINI_Checked;

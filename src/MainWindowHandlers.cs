@@ -40,7 +40,7 @@ namespace Fallout4ConfigTool
             // forces every Process.Start to run before any wait begins, so all editors open at
             // once instead of one after another.
             var list = configs.Where(cfg => File.Exists(cfg))
-                .Select(cfg => new ConfigFileInfo { Name = cfg, P = Process.Start(cfg) }).ToList();
+                .Select(cfg => new ConfigFileInfo { Name = cfg, Process = Process.Start(cfg) }).ToList();
 
             foreach (var cfg in list)
             {
@@ -48,7 +48,7 @@ namespace Fallout4ConfigTool
                 // stays free. If the associated program hands the file to an already running
                 // instance, no process or one that exits at once is returned, so read-only is set
                 // while the file may still be open.
-                cfg.P?.WaitForExit();
+                cfg.Process?.WaitForExit();
                 SetReadOnly(cfg.Name);
             }
         }
@@ -333,12 +333,12 @@ namespace Fallout4ConfigTool
 
         private void GodRays_Checked(object sender, RoutedEventArgs e)
         {
-            bool gods = VolumetricLighting.IsChecked ?? false;
+            bool volumetricOn = VolumetricLighting.IsChecked ?? false;
             // God rays can be on only while volumetric lighting is on. When lighting is off,
             // quality is written as -1, the same off value used for shadows.
-            GodRays.IsChecked = gods && Fo4Cfg.GetBool("Display", "bNvGodraysEnable", true);
-            GodRayQuality.Text = gods ? Fo4Prefcfg.GetString("Display", "iVolumetricLightingQuality", "2") : "-1";
-            GodRayGrid.IsEnabled = gods;
+            GodRays.IsChecked = volumetricOn && Fo4Cfg.GetBool("Display", "bNvGodraysEnable", true);
+            GodRayQuality.Text = volumetricOn ? Fo4Prefcfg.GetString("Display", "iVolumetricLightingQuality", "2") : "-1";
+            GodRayGrid.IsEnabled = volumetricOn;
         }
 
 
@@ -570,9 +570,9 @@ namespace Fallout4ConfigTool
         /// clamped, so the user's value is kept. Text that cannot be parsed becomes 0, which can
         /// lower Minimum.
         /// </summary>
-        private void SetSlider(string p, Slider slider)
+        private void SetSlider(string text, Slider slider)
         {
-            Double value = StringToDouble(p);
+            Double value = StringToDouble(text);
             if (value > slider.Maximum)
             {
                 slider.Maximum = value;

@@ -453,7 +453,7 @@ namespace Fallout4ConfigTool
             }
         }
 
-        private void FOV_Input_PreviewKeyDown(object sender, TextCompositionEventArgs e)
+        private void FOV_Input_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             // Each typed chunk is rejected if it holds anything other than digits and '-'. This
             // checks the keystrokes only, not the final text, so something like "1-2" can still be
@@ -462,14 +462,14 @@ namespace Fallout4ConfigTool
             e.Handled = newRegex.IsMatch(e.Text);
         }
 
-        private void TextInput_PreviewKeyDown(object sender, TextCompositionEventArgs e)
+        private void TextInput_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             // Allows digits and '.' only, so negative values cannot be typed here.
             Regex newRegex = new Regex("[^0-9.]+");
             e.Handled = newRegex.IsMatch(e.Text);
         }
 
-        private void TextInputNegative_PreviewKeyDown(object sender, TextCompositionEventArgs e)
+        private void TextInputNegative_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             Regex newRegex = new Regex("[^0-9.-]+");
             e.Handled = newRegex.IsMatch(e.Text);
@@ -599,8 +599,8 @@ namespace Fallout4ConfigTool
 
         private void SetReadOnlyOnAllCfgs()
         {
-            var filesToUnlock = new[] { _fo4CustomIniPath, _fo4PrefsPath, _fo4IniPath, _fo4GameDirPrefIniPath };
-            foreach (var file in filesToUnlock)
+            var filesToLock = new[] { _fo4CustomIniPath, _fo4PrefsPath, _fo4IniPath, _fo4GameDirPrefIniPath };
+            foreach (var file in filesToLock)
             {
                 SetReadOnly(file);
             }

@@ -150,14 +150,14 @@ namespace Fallout4ConfigTool {
                                 Assembly.GetExecutingAssembly().GetName().Version.ToString(), fileVersionInfo.FileVersion)
                                 ) {
 
-                                MessageBoxResult updateLanuch = System.Windows.MessageBox.Show("You've updated to the latest Config tool"
+                                MessageBoxResult updateLauncher = System.Windows.MessageBox.Show("You've updated to the latest Config tool"
                                     + " but your launcher is out of date. Press Yes to update or press No to revert back to"
                                     + " the original launcher", "Old launcher detected",
                                     MessageBoxButton.YesNo);
                                 // Yes keeps the tool as launcher and No restores the original.
                                 // Setting _startedAsLauncher here chooses which way ToggleLauncher
                                 // switches.
-                                _startedAsLauncher = updateLanuch == MessageBoxResult.No;
+                                _startedAsLauncher = updateLauncher == MessageBoxResult.No;
                                 ToggleLauncher();
                             }
                         } catch (Exception ex) {

@@ -68,7 +68,7 @@ namespace Fallout4ConfigTool
         }
         public class ConfigFileInfo
         {
-            public Process P;
+            public Process Process;
             public string Name;
         }
         private class ItemInfo

@@ -125,15 +125,15 @@ namespace Fallout4ConfigTool
                 if (File.Exists(filename))
                 {
                     ImageBox.Stretch = Stretch.UniformToFill;
-                    var bi3 = new BitmapImage();
-                    bi3.BeginInit();
+                    var bitmap = new BitmapImage();
+                    bitmap.BeginInit();
                     // OnLoad reads the whole file during EndInit, so the image file is not held
                     // open. Freezing then makes the bitmap read-only.
-                    bi3.CacheOption = BitmapCacheOption.OnLoad;
-                    bi3.UriSource = new Uri(filename, UriKind.Absolute);
-                    bi3.EndInit();
-                    bi3.Freeze();
-                    ImageBox.Source = bi3;
+                    bitmap.CacheOption = BitmapCacheOption.OnLoad;
+                    bitmap.UriSource = new Uri(filename, UriKind.Absolute);
+                    bitmap.EndInit();
+                    bitmap.Freeze();
+                    ImageBox.Source = bitmap;
                     Credit.Visibility = Visibility.Hidden;
                 }
                 else
@@ -460,22 +460,22 @@ namespace Fallout4ConfigTool
                     MainWindow.SetReadOnly(newFilename);
                 }
                 File.Create(Path.Combine(profileSavePath, "profile.dat")).Close();
-                string filename2 = "";
-                string newFilename2 = "";
+                string saveName = "";
+                string newSaveFile = "";
                 // The full saves backup is taken only once, when the backup folder does not exist
                 // yet. Later profiles never refresh it.
                 if (!Directory.Exists(BackupSavesPath))
                 {
                     Directory.CreateDirectory(BackupSavesPath);
-                    foreach (string filename3 in Directory.GetFiles(SavesPath))
+                    foreach (string saveFile in Directory.GetFiles(SavesPath))
                     {
-                        filename2 = Path.GetFileName(filename3);
-                        if (filename2 != null)
+                        saveName = Path.GetFileName(saveFile);
+                        if (saveName != null)
                         {
-                            newFilename2 = Path.Combine(BackupSavesPath, filename2);
+                            newSaveFile = Path.Combine(BackupSavesPath, saveName);
                             // The copy does not overwrite, so a name clash throws. The catch below
                             // then removes the half-built profile.
-                            File.Copy(filename3, newFilename2, false);
+                            File.Copy(saveFile, newSaveFile, false);
                         }
                     }
                 }
@@ -491,11 +491,11 @@ namespace Fallout4ConfigTool
                     {
                         foreach (var file in Directory.GetFiles(SavesPath))
                         {
-                            filename2 = Path.GetFileName(file);
-                            if (filename2 != null)
+                            saveName = Path.GetFileName(file);
+                            if (saveName != null)
                             {
-                                newFilename2 = Path.Combine(profileSavePath, filename2);
-                                File.Copy(file, newFilename2, false);
+                                newSaveFile = Path.Combine(profileSavePath, saveName);
+                                File.Copy(file, newSaveFile, false);
                             }
                         }
                     }

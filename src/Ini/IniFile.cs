@@ -68,9 +68,9 @@ namespace Fallout4ConfigTool.Ini
             }
         }
 
-        internal void DeleteValue(string p1, string p2)
+        internal void DeleteValue(string section, string key)
         {
-            WritePrivateProfileString(p1, p2, null, Path);
+            WritePrivateProfileString(section, key, null, Path);
         }
 
     }
