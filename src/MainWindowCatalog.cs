@@ -59,9 +59,6 @@ namespace Fallout4ConfigTool
 
                 var main = XDocument.Parse(xml);
 
-                // The list was just created, so this Clear has no effect on the first pass.
-                _itemList.Clear();
-
                 var settings = main.Element("Fallout4").Descendants("Setting");
 
                 foreach (var setting in settings)
@@ -145,7 +142,7 @@ namespace Fallout4ConfigTool
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
-            };
+            }
             return false;
         }
 
@@ -158,11 +155,7 @@ namespace Fallout4ConfigTool
             try
             {
                 var cv = CollectionViewSource.GetDefaultView(INIDataGrid.ItemsSource);
-                var box = FilterInput as TextBox;
-                if (box == null) return;
-
-                var filter = string.Empty;
-                filter = box.Text;
+                var filter = FilterInput.Text;
 
                 // With no text and neither checkbox ticked, the filter is removed instead of
                 // running a predicate that passes everything.
@@ -265,11 +258,10 @@ namespace Fallout4ConfigTool
 
             string name = item.Name;
             string section = item.Section;
-            string value = newValue;
 
             // Writing the unchanged value is skipped, so no file is touched. Returning false also
             // suppresses the ReadAll in CellEditEnding.
-            if (value == item.CurrentValue)
+            if (newValue == item.CurrentValue)
             {
                 return false;
             }
@@ -279,11 +271,10 @@ namespace Fallout4ConfigTool
                 // With the setting on, the delete argument is overridden. Writing the default
                 // value removes the key, and any other value is written, whatever the caller
                 // passed.
-                delete = value == item.DefaultValue;
+                delete = newValue == item.DefaultValue;
             }
 
-            var files = item.Files;
-            foreach (var file in files)
+            foreach (var file in item.Files)
             {
                 // The read-only flag is cleared only for the duration of the write and restored
                 // right after, so each file stays read-only between edits.
@@ -295,7 +286,7 @@ namespace Fallout4ConfigTool
                 }
                 else
                 {
-                    file.WriteValue(section, name, value);
+                    file.WriteValue(section, name, newValue);
                 }
                 SetReadOnly(file.Path);
             }
@@ -306,7 +297,7 @@ namespace Fallout4ConfigTool
             if (item.IsNumerical)
             {
                 double result;
-                if (!double.TryParse(value, out result))
+                if (!double.TryParse(newValue, out result))
                 {
                     return true;
                 }
@@ -326,8 +317,7 @@ namespace Fallout4ConfigTool
 
         private void DeleteFromINI_Checked(object sender, RoutedEventArgs e)
         {
-            var p = Fallout4ConfigTool.Properties.Settings.Default;
-            p.DeleteIfDefault = this.DeleteFromINI.IsChecked ?? false;
+            Fallout4ConfigTool.Properties.Settings.Default.DeleteIfDefault = this.DeleteFromINI.IsChecked ?? false;
             Fallout4ConfigTool.Properties.Settings.Default.Save();
         }
 

@@ -264,7 +264,7 @@ namespace Fallout4ConfigTool
 
         private bool IsStringEmpty(string s)
         {
-            return (string.IsNullOrWhiteSpace(s) || string.IsNullOrEmpty(s));
+            return string.IsNullOrWhiteSpace(s);
         }
 
         /// <summary>
@@ -284,17 +284,14 @@ namespace Fallout4ConfigTool
                 float fR;
                 float fG;
                 float fB;
-                int iR = 0;
-                int iG = 0;
-                int iB = 0;
 
                 float.TryParse(R.Text, out fR);
                 float.TryParse(G.Text, out fG);
                 float.TryParse(B.Text, out fB);
 
-                iR = (int) (fR*255);
-                iG = (int) (fG*255);
-                iB = (int) (fB*255);
+                int iR = (int) (fR*255);
+                int iG = (int) (fG*255);
+                int iB = (int) (fB*255);
 
                 // The round trip through a string is what turns out-of-range ints into 0 instead
                 // of letting them wrap the way a byte cast would.
@@ -388,18 +385,18 @@ namespace Fallout4ConfigTool
         private void RgbToTextBox(ColorPicker picker, TextBox r, TextBox g, TextBox b, bool convert)
         {
             decimal red = convert
-                ? (((decimal) picker.SelectedColor.Value.R)/255)
-                : ((decimal) picker.SelectedColor.Value.R);
+                ? (decimal) picker.SelectedColor.Value.R/255
+                : picker.SelectedColor.Value.R;
             decimal green = convert
-                ? (((decimal) picker.SelectedColor.Value.G)/255)
-                : ((decimal) picker.SelectedColor.Value.G);
+                ? (decimal) picker.SelectedColor.Value.G/255
+                : picker.SelectedColor.Value.G;
             decimal blue = convert
-                ? (((decimal) picker.SelectedColor.Value.B)/255)
-                : ((decimal) picker.SelectedColor.Value.B);
+                ? (decimal) picker.SelectedColor.Value.B/255
+                : picker.SelectedColor.Value.B;
 
-            r.Text = (convert ? (Math.Round(red, 4)).ToString() : (red).ToString());
-            g.Text = (convert ? (Math.Round(green, 4)).ToString() : (green).ToString());
-            b.Text = (convert ? (Math.Round(blue, 4)).ToString() : (blue).ToString());
+            r.Text = convert ? Math.Round(red, 4).ToString() : red.ToString();
+            g.Text = convert ? Math.Round(green, 4).ToString() : green.ToString();
+            b.Text = convert ? Math.Round(blue, 4).ToString() : blue.ToString();
         }
 
         /// <summary>
@@ -409,8 +406,7 @@ namespace Fallout4ConfigTool
         private void VHPAR_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = sender as TextBox;
-            if (string.IsNullOrEmpty(txt?.Text ?? string.Empty) ||
-                string.IsNullOrWhiteSpace(txt?.Text ?? string.Empty)) return;
+            if (IsStringEmpty(txt?.Text)) return;
             // The flag stops the picker's change event from writing rounded values back into the
             // boxes while the user types.
             _ignoreColorChange = true;
@@ -421,8 +417,7 @@ namespace Fallout4ConfigTool
         private void VPAR_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = sender as TextBox;
-            if (string.IsNullOrEmpty(txt?.Text ?? string.Empty) ||
-                string.IsNullOrWhiteSpace(txt?.Text ?? string.Empty)) return;
+            if (IsStringEmpty(txt?.Text)) return;
             _ignoreColorChange = true;
             PowerArmorPicker.SelectedColor = CreateColor(VPAR, VPAG, VPAB, true);
             _ignoreColorChange = false;
@@ -431,8 +426,7 @@ namespace Fallout4ConfigTool
         private void VHighlightR_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = sender as TextBox;
-            if (string.IsNullOrEmpty(txt?.Text ?? string.Empty) ||
-                string.IsNullOrWhiteSpace(txt?.Text ?? string.Empty)) return;
+            if (IsStringEmpty(txt?.Text)) return;
             _ignoreColorChange = true;
             VatsHighlightPicker.SelectedColor = CreateColor(VHighlightR, VHighlightG, VHighlightB, true);
             _ignoreColorChange = false;
@@ -441,8 +435,7 @@ namespace Fallout4ConfigTool
         private void VColorR_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = sender as TextBox;
-            if (string.IsNullOrEmpty(txt?.Text ?? string.Empty) ||
-                string.IsNullOrWhiteSpace(txt?.Text ?? string.Empty)) return;
+            if (IsStringEmpty(txt?.Text)) return;
             _ignoreColorChange = true;
             VatsColorPicker.SelectedColor = CreateColor(VColorR, VColorG, VColorB, true);
             _ignoreColorChange = false;
@@ -451,8 +444,7 @@ namespace Fallout4ConfigTool
         private void Hud_R_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = sender as TextBox;
-            if (string.IsNullOrEmpty(txt?.Text ?? string.Empty) ||
-                string.IsNullOrWhiteSpace(txt?.Text ?? string.Empty)) return;
+            if (IsStringEmpty(txt?.Text)) return;
             _ignoreColorChange = true;
             HudPicker.SelectedColor = CreateColor(Hud_R, Hud_G, Hud_B, false);
             _ignoreColorChange = false;
@@ -461,8 +453,7 @@ namespace Fallout4ConfigTool
         private void Pip_R_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = sender as TextBox;
-            if (string.IsNullOrEmpty(txt?.Text ?? string.Empty) ||
-                string.IsNullOrWhiteSpace(txt?.Text ?? string.Empty)) return;
+            if (IsStringEmpty(txt?.Text)) return;
             _ignoreColorChange = true;
             PipPicker.SelectedColor = CreateColor(Pip_R, Pip_G, Pip_B, true);
             _ignoreColorChange = false;
@@ -731,9 +722,8 @@ namespace Fallout4ConfigTool
         private void TooltipDuration_TextChanged(object sender, TextChangedEventArgs e)
         {
             if (_starting) return;
-            var duration = 5000;
-            // Text that does not parse is ignored, so the saved duration stays unchanged. The 5000
-            // is overwritten by TryParse either way.
+            int duration;
+            // Text that does not parse is ignored, so the saved duration stays unchanged.
             if (!int.TryParse(TooltipDuration.Text, out duration)) return;
             Settings.Default.TooltipDuration = duration;
             Settings.Default.Save();

@@ -30,7 +30,7 @@ namespace Fallout4ConfigTool
                 // otherwise the getter falls back to Fallout4.exe in the install folder. If
                 // neither exists, the stored value is returned anyway, even when it is empty or
                 // stale.
-                if (!string.IsNullOrEmpty(_binaryToRun) && !string.IsNullOrWhiteSpace(_binaryToRun) && File.Exists(_binaryToRun))
+                if (!string.IsNullOrWhiteSpace(_binaryToRun) && File.Exists(_binaryToRun))
                 {
                     return _binaryToRun;
                 }
@@ -90,7 +90,7 @@ namespace Fallout4ConfigTool
                         // that all keys hold the same value. With one key or none, Key is used
                         // instead.
                         bool value = configData.Files[configData.IndexToReadFrom].GetBool(configData.Section, (configData.Keys.Length > 1 ? configData.Keys[0] : configData.Key), configData.Default == "1");
-                        ((c as ToggleButton)).IsChecked = configData.InvertBool ? !value : value;
+                        (c as ToggleButton).IsChecked = configData.InvertBool ? !value : value;
                     }
                     else if (configData.ComboBox)
                     {
@@ -109,7 +109,7 @@ namespace Fallout4ConfigTool
 
             // The file stores opacity as a fraction and the box shows a percentage. For example,
             // 0.75 shows as 75.
-            HUD_Opacity.Text = (((Fo4Prefcfg.GetFloat("MAIN", "fHUDOpacity", 1.00f)) * 100)).ToString();
+            HUD_Opacity.Text = (Fo4Prefcfg.GetFloat("MAIN", "fHUDOpacity", 1.00f) * 100).ToString();
 
             EnableSection.IsChecked = Fallout4ConfigTool.Properties.Settings.Default.EnableResPanel;
             // A shadow resolution of -1 counts as shadows being disabled.
@@ -201,7 +201,7 @@ namespace Fallout4ConfigTool
                             // value is flipped into the stored sense here. The delete check below
                             // flips it back, so DeleteState is compared with the checkbox's
                             // on-screen state.
-                            bool value = ((c as ToggleButton)).IsChecked ?? false;
+                            bool value = (c as ToggleButton).IsChecked ?? false;
                             value = configData.InvertBool ? !value : value;
                             foreach (string key in keyList)
                             {
@@ -357,9 +357,8 @@ namespace Fallout4ConfigTool
 
         private void ApplyOpacityConversion()
         {
-            // If TryParse fails, it sets val to 0 and overrides the 1.00 start value, so the
-            // stored opacity becomes 0.000.
-            var val = 1.00F;
+            // If TryParse fails, it sets val to 0, so the stored opacity becomes 0.000.
+            float val;
             Single.TryParse(HUD_Opacity.Text, out val);
             // This converts a percentage back to a fraction. For example, 75 becomes 0.750 with
             // three decimals.
@@ -639,12 +638,7 @@ namespace Fallout4ConfigTool
         /// </summary>
         bool CompareVersions( string v1, string v2 )
         {
-            Version V1 = new Version(v1);
-            Version V2 = new Version(v2);    
-            // 'ver1.CompareTo(ver2)' returns an integer that indicates 
-            // whether ver1 is before (-1), the same (0),or after (1) ver2
-            int compare = V1.CompareTo(V2);
-            return compare > 0;
+            return new Version(v1).CompareTo(new Version(v2)) > 0;
         }
 
         void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -656,7 +650,6 @@ namespace Fallout4ConfigTool
                 Overlay.Visibility = System.Windows.Visibility.Hidden;
                 ReadAll();
                 this.WindowState = System.Windows.WindowState.Normal;
-                return;
             }));
         }
 
@@ -675,7 +668,6 @@ namespace Fallout4ConfigTool
                 this.Dispatcher.BeginInvoke(new Action(() =>
                    {
                        MessageBox.Show(this, ex.ToString());
-                       return;;
                    }));
             }
           
@@ -811,8 +803,6 @@ namespace Fallout4ConfigTool
 
         private void HighPriority_Checked(object sender, RoutedEventArgs e)
         {
-            return;
-          
         }
 
         private void EditINIs_Click(object sender, RoutedEventArgs e)

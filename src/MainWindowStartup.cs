@@ -109,7 +109,7 @@ namespace Fallout4ConfigTool {
                         System.IO.File.Copy(file, newfn, true);
                     } catch {
                         System.Windows.MessageBox.Show(this,
-                            string.Format("Error backing up one of your configuration files."), "Error!");
+                            "Error backing up one of your configuration files.", "Error!");
                     }
                 }             
             }

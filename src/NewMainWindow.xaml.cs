@@ -189,7 +189,7 @@ namespace Fallout4ConfigTool
                 {
                     fallout = string.Empty;
                 }
-                if (string.IsNullOrEmpty(fallout) || string.IsNullOrWhiteSpace(fallout))
+                if (string.IsNullOrWhiteSpace(fallout))
                 {
                     fallout = Path.Combine(installDir, "Fallout4.exe");
                     Properties.Settings.Default.BinaryToRun = fallout;
@@ -520,11 +520,10 @@ namespace Fallout4ConfigTool
             {
                 if (!Directory.Exists(source))
                     return;
-                var destPath = dest;
-                if (Directory.Exists(destPath))
+                if (Directory.Exists(dest))
                     return;
                 // The junction is created at dest and points to source.
-                JunctionPoint.Create(destPath, source, true);
+                JunctionPoint.Create(dest, source, true);
             }
             catch (Exception oops)
             {

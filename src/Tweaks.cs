@@ -7,7 +7,6 @@ namespace Fallout4ConfigTool
 {
     public class Tweaks
     {
-        public Tweaks() { }
         public class Theme
         {
             private static ResourceDictionary[] CurrentlyLoaded = new ResourceDictionary[0];

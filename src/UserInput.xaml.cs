@@ -28,7 +28,7 @@ namespace Fallout4ConfigTool {
 
     private void Create_Click(object sender, RoutedEventArgs e) {
       try {
-        if (string.IsNullOrEmpty(Input.Text) || string.IsNullOrWhiteSpace(Input.Text)) {
+        if (string.IsNullOrWhiteSpace(Input.Text)) {
           throw new Exception("Profile name cannot be empty! Try again.");
         }
         // The name must be valid as a file name; only the first invalid character found is

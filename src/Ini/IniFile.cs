@@ -56,11 +56,7 @@ namespace Fallout4ConfigTool.Ini
         {
             try
             {
-                int trueVal = 0;
-                if (Default)
-                    trueVal = 1;
-                trueVal = GetInt(section, key, trueVal);
-                return trueVal == 1;
+                return GetInt(section, key, Default ? 1 : 0) == 1;
             }
             catch
             {
