@@ -122,8 +122,8 @@ namespace Fallout4ConfigTool
             ItemFadeSlider.Tag = new ConfigData { Section = "LOD", Key = "fLODFadeOutMultItems", Default = "1.5000", Files = prefFiles, Slider = true };
             ActorFadeSlider.Tag = new ConfigData { Section = "LOD", Key = "fLODFadeOutMultActors", Default = "15.0000", Files = prefFiles, Slider = true };
             GrassFadeSlider.Tag = new ConfigData { Section = "Grass", Key = "fGrassStartFadeDistance", Default = "3500", Files = prefFiles, Slider = true };
-            // The section name is written as "MAIN" here and as "Main" on line 28, and each entry
-            // passes its string as written.
+            // The section name is written as "MAIN" here and as "Main" in the ADS_Value entry, and
+            // each entry passes its string as written.
             SkyCellFade.Tag = new ConfigData { Section = "MAIN", Key = "fSkyCellRefFadeDistance", Default = "150000", Files = prefFiles };
             FOV_World.Tag = new ConfigData { Section = "Display", Key = "fDefaultWorldFOV", Default = "70", Files = customFiles };
             FOV_FP.Tag = new ConfigData { Section = "Display", Key = "fDefault1stPersonFOV", Default = "80", Files = customFiles };
@@ -210,8 +210,8 @@ namespace Fallout4ConfigTool
             fPowerArmorExitDelay.Tag = new ConfigData { Section = "Controls", Key = "fPowerArmorExitDelay", Default = "0.4000", Files = customFiles };
             NPCShadows.Tag = new ConfigData { Section = "Display", Key = "bAllowShadowcasterNPCLights", Default = "0", Files = prefFiles, Checkbox = true };
             AIUseAmmo.Tag = new ConfigData { Section = "Combat", Key = "bForceNPCsUseAmmo", Default = "0", Files = customFiles, Checkbox = true };
-            // The section is spelled "Gameplay" here but "GamePlay" on lines 140, 141, 157 and
-            // 158. Each string is passed as it stands.
+            // The section is spelled "Gameplay" here but "GamePlay" in the Difficulty, AllKillable
+            // and quest marker entries. Each string is passed as it stands.
             AIHealthBar.Tag = new ConfigData { Section = "Gameplay", Key = "bHealthBarShowing", Default = "0", Files = customFiles, Checkbox = true };
             bWorkshopEnableGridBasedSnapping.Tag = new ConfigData { Section = "Workshop", Key = "bWorkshopEnableGridBasedSnapping", Default = "0", Files = customFiles, Checkbox = true };
             bBorderRegionsEnabled.Tag = new ConfigData { Section = "General", Key = "bBorderRegionsEnabled", Default = "1", Files = customFiles, Checkbox = true, DeleteIfZero = true, DeleteState = true };
